@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class GameManager : MonoBehaviour
+{
+    public Transform platformGen;
+
+    private Vector3 platStart;
+
+    public CharacterController player;
+
+    private Vector3 playerStart;
+
+    private Vector3 playPos;
+
+    private Vector3 platPos;
+
+    public virtual void Start()
+    {
+        // Start positions are recorded for a restart.
+        platStart = platformGen.position;
+        playerStart = player.transform.position;
+    }
+
+    public virtual void Update()
+    {
+        // Copies positions into fields each frame; writing these fields does not move the
+        // transforms.
+        platPos = platformGen.position;
+        playPos = player.transform.position;
+    }
+
+    public virtual void RestartGame()
+    {
+        StartCoroutine(RestartGameCall());
+    }
+
+    public virtual IEnumerator RestartGameCall()
+    {
+        player.gameObject.SetActive(false);
+        yield return new WaitForSeconds(5f);
+        // Only the cached copies change here, so the player and generator stay where they were
+        // when reactivated.
+        playPos = playerStart;
+        platPos = platStart;
+        player.gameObject.SetActive(true);
+    }
+}
