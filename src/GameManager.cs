@@ -43,10 +43,8 @@ public class GameManager : MonoBehaviour
     {
         player.gameObject.SetActive(false);
         yield return new WaitForSeconds(5f);
-        // Only the cached copies change here, so the player and generator stay where they were
-        // when reactivated.
-        playPos = playerStart;
-        platPos = platStart;
+        player.transform.position = playerStart;
+        platformGen.position = platStart;
         player.gameObject.SetActive(true);
     }
 }

@@ -17,8 +17,7 @@ public class Score : MonoBehaviour
         if (Increasing)
         {
             scoreCount += pointsPerSec * Time.deltaTime;
-            // Saves the value from the previous frame, since hiCount is raised below this line.
-            PlayerPrefs.SetFloat("HighScore", hiCount);
+            PlayerPrefs.SetFloat("HighScore", Math.Max(hiCount, scoreCount));
         }
 
         // Runs even when not increasing, so the best score shown never drops below the current
