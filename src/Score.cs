@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Score : MonoBehaviour
@@ -23,8 +22,8 @@ public class Score : MonoBehaviour
         // Runs even when not increasing, so the best score shown never drops below the current
         // one.
         if (scoreCount > hiCount) hiCount = scoreCount;
-        ScoreText.text = RuntimeServices.op_Addition("Score: ", Mathf.Round(scoreCount));
-        hiScore.text = RuntimeServices.op_Addition("HisgScore: ", Mathf.Round(hiCount));
+        ScoreText.text = "Score: " + Mathf.Round(scoreCount);
+        hiScore.text = "HisgScore: " + Mathf.Round(hiCount);
     }
 
     public virtual void dead()

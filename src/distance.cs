@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class distance : MonoBehaviour
@@ -16,7 +15,7 @@ public class distance : MonoBehaviour
         // negative once the chaser is ahead.
         Distance = (player.position.x - enemy.position.x) / 6;
         // Rounded before display, so a gap of 12.4 shows as "12m".
-        distances.text = RuntimeServices.op_Addition(Mathf.Round(Distance), "m");
+        distances.text = Mathf.Round(Distance) + "m";
     }
     public Transform player;
 
