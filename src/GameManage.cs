@@ -67,7 +67,7 @@ public class GameManage : MonoBehaviour
         // from zero.
         Scores.dead();
         yield return new WaitForSeconds(5f);
-        player.transform.position = playerStart;
+        player.position = playerStart;
         platformGen.position = platStart;
         sky.position = skyStart;
         brick.position = brickStart;

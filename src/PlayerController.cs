@@ -30,8 +30,7 @@ public class PlayerController : MonoBehaviour
             Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
             velocity.x = speed;
             GetComponent<Rigidbody2D>().velocity = velocity;
-            // The repeated right-key check is always true inside this branch; only Jump1 decides.
-            if (Input.GetKey(Jump1) && (Input.GetKey(MoveRightKey) || Input.GetKey(MoveRightAltKey)))
+            if (Input.GetKey(Jump1))
             {
                 anim.SetTrigger(jumping);
                 // Ground is only cleared here; OnCollisionStay2D sets it back while any contact

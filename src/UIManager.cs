@@ -20,7 +20,7 @@ public class UIManager : MonoBehaviour
     {
         paused = !paused;
         if (paused) Time.timeScale = 0;
-        else if (!paused) Time.timeScale = 1;
+        else Time.timeScale = 1;
     }
 
     public bool paused;

@@ -21,7 +21,7 @@ public class obgen : MonoBehaviour
             // frame while it stays behind generatePoint.
             transform.position = new Vector3(transform.position.x + distancebet + platformWidth, transform.position.y,
                 transform.position.z);
-            UnityEngine.Object.Instantiate(Plat, transform.position, transform.rotation);
+            Instantiate(Plat, transform.position, transform.rotation);
         }
     }
 
