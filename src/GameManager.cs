@@ -14,23 +14,11 @@ public class GameManager : MonoBehaviour
 
     private Vector3 playerStart;
 
-    private Vector3 playPos;
-
-    private Vector3 platPos;
-
     public virtual void Start()
     {
         // Start positions are recorded for a restart.
         platStart = platformGen.position;
         playerStart = player.transform.position;
-    }
-
-    public virtual void Update()
-    {
-        // Copies positions into fields each frame; writing these fields does not move the
-        // transforms.
-        platPos = platformGen.position;
-        playPos = player.transform.position;
     }
 
     public virtual void RestartGame()
